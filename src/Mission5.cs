@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+using TMPro;
+
+public class Mission5 : MissionBase {
+	public Image m_FireImage;
+	public Image m_FireLightImage;
+	public Image m_DoorOpenImage;
+	public Image[] m_ArtilleryTriggers;
+	public Sprite m_FireSprite;
+
+	public void Btn_GetFire(){
+		ItemInfo Fire = new ItemInfo (
+			"Fire",m_FireSprite,ItemType.Normal);
+		m_Bag.GetItem (Fire);
+		Extension.HideImage (m_FireImage, false);
+		Extension.HideImage (m_FireLightImage);
+	}
+	public void Btn_OpenDoor(){
+		GameManager.Instance.GoNext ();
+	}
+}

@@ -1,0 +1,13 @@
+public enum PlayFrameEndType
+{
+    None,
+    Disable,
+    Destroy,
+}
+
+public enum PlayFrameType
+{
+    None,
+    Repeat,
+    PingPong,
+}
