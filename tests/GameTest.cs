@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -32,6 +33,29 @@ public abstract class GameTest : IDisposable
     }
 
     protected string Screen { get { return Host.Screen; } }
+
+    /// <summary>Starts the mission from the start screen and clicks through its opening talk.</summary>
+    protected void StartMission(int number)
+    {
+        if (number > 1) Play("call Window_Start Btn_UnLockMission");
+        for (int i = 1; i < number; i++) Play("call Window_Start Btn_Next");
+        Play("call Window_Start Btn_MissionClick");
+        SkipTalk();
+    }
+
+    protected void SkipTalk()
+    {
+        while (GameObject.Find("Window_Chat") != null) Play("call Window_Chat Btn_ContentClick");
+    }
+
+    protected T Get<T>(string name) { return PlayerLoop.Find(name, true).GetComponent<T>(); }
+
+    /// <summary>The answer a paying device would give; only tests hand it in.</summary>
+    protected void PaySucceeds(string id)
+    {
+        typeof(APaymentHelper).GetField("PayId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, id);
+        GameObject.Find("YJCallBackGo").SendMessage("PayResult", "{\"result\":\"0\",\"customParams\":\"" + id + "\"}");
+    }
 
     public void Dispose() { File.Delete(m_PrefsFile); }
 }
