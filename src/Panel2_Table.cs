@@ -100,7 +100,7 @@ public class Panel2_Table : PanelBase
             if (m_Mission.m_Bag.m_SelectedItem == null || !m_Mission.m_Bag.m_SelectedItem.m_Info.m_ItemName.StartsWith("Dish"))
                 return;
             ItemInfo nowDish = m_Mission.m_Bag.m_SelectedItem.m_Info;
-            m_Mission.m_Bag.UseItem();
+            m_Mission.m_Bag.UseItem(true);
             m_myKey[index] = nowDish;
             string num = nowDish.m_ItemName[nowDish.m_ItemName.Length - 1].ToString();
             int idx = int.Parse(num)-1;

@@ -1,0 +1,115 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Each room played from the start screen to its exit, and the rules it rests on.</summary>
+public class RoomTests : GameTest
+{
+    void Repeat(string command, params int[] args)
+    {
+        foreach (int arg in args) Play(command + " " + arg);
+    }
+
+    void GetMissionTwoDishes()
+    {
+        Play("call Panel2_Box1 Open", "call Panel2_Box1 Btn_GetSausage", "call Panel2_Box1 Btn_GetWine", "call UIRoot Btn_PanelClose",
+            "call Pop2_Coffee Open", "call Pop2_Coffee Btn_GetCoffee", "call UIRoot Btn_OtherClose",
+            "call Panel2_Table2 Open", "call Panel2_Table2 Btn_GetCrow", "call Panel2_Table2 Btn_GetPaper", "call UIRoot Btn_PanelClose",
+            "call Panel2_Box2 Open", "call BagItem#4 Btn_ItemClick", "call Panel2_Box2 Btn_GetTomato", "wait 2",
+            "call Panel2_Box2 Btn_GetTomato", "call UIRoot Btn_PanelClose",
+            "call Panel2_Table Open", "call Panel2_Table Btn_OpenWindow", "wait 1", "call Panel2_Table Btn_GetHandTip");
+    }
+
+    [Fact]
+    public void MissionTwoPlaysToItsDoor()
+    {
+        StartMission(2);
+        GetMissionTwoDishes();
+        Assert.Contains("WindowImages0 [WindowL3]", Screen);
+        Play("call BagItem#4 Btn_ItemClick");
+        Assert.Contains("BigIcon [PaperBig]", Screen);
+        Play("call BagItem#4 Btn_ItemClick");
+        Assert.DoesNotContain("BigIcon", Screen);
+        Play("call BagItem#1 Btn_ItemClick", "call Panel2_Table Btn_DishClick 0", "call BagItem#1 Btn_ItemClick", "call Panel2_Table Btn_DishClick 1",
+            "call BagItem#1 Btn_ItemClick", "call Panel2_Table Btn_DishClick 2", "call BagItem#2 Btn_ItemClick", "call Panel2_Table Btn_DishClick 3",
+            "wait 1", "call Panel2_Table Btn_GetHandPaint", "call UIRoot Btn_PanelClose",
+            "call Pop2_Paint Open", "call BagItem#3 Btn_ItemClick", "call Pop2_Paint Btn_PaintClick", "call UIRoot Btn_OtherClose",
+            "call Panel2_Table2 Open", "call Panel2_Table2 Btn_OpenTable");
+        Repeat("call Pop2_TableLock Btn_ItemClick", 0, 0, 1, 1, 1, 1, 1, 2, 2, 2, 2, 2, 2, 2, 2);
+        Assert.Null(GameObject.Find("Pop2_TableLock"));
+        Play("call Panel2_Table2 Btn_OpenTable", "call Panel2_TableOpen Btn_GetKey", "call UIRoot Btn_PanelClose", "call UIRoot Btn_PanelClose",
+            "call Mission2 Btn_OpenDoor", "call BagItem#4 Btn_ItemClick", "call Panel2_Door Btn_OpenDoor", "wait 2");
+        Assert.Null(GameObject.Find("Panel2_Door"));
+        Play("call Mission2 Btn_OpenDoor");
+        Assert.NotNull(GameObject.Find("Mission3"));
+    }
+
+    [Fact]
+    public void MissionTwoDishesInAWrongOrderGiveNoPaintAndATakenDishReturnsToTheBag()
+    {
+        StartMission(2);
+        GetMissionTwoDishes();
+        Play("call BagItem#2 Btn_ItemClick", "call Panel2_Table Btn_DishClick 0");
+        Assert.DoesNotContain("Icon [Wine]", Screen);
+        Play("call Panel2_Table Btn_DishClick 0");
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(Screen, @"Icon \[Wine\]"));
+        Play("call BagItem#1 Btn_ItemClick", "call Panel2_Table Btn_DishClick 1", "call BagItem#1 Btn_ItemClick", "call Panel2_Table Btn_DishClick 0",
+            "call BagItem#1 Btn_ItemClick", "call Panel2_Table Btn_DishClick 2", "call BagItem#2 Btn_ItemClick", "call Panel2_Table Btn_DishClick 3", "wait 1");
+        Assert.DoesNotContain("HandPaintImage", Screen);
+        Assert.DoesNotContain("Icon [Sausage]", Screen);
+    }
+
+    void DialMissionThreePhone(params int[] degrees)
+    {
+        foreach (int d in degrees) Play("drag Dial " + d + " 0");
+    }
+
+    [Fact]
+    public void MissionThreePlaysToItsDoor()
+    {
+        StartMission(3);
+        Play("call Pop3_Phone Open");
+        DialMissionThreePhone(96, 32, 128, 32);
+        Play("wait 1", "click BoxPaper", "call Panel3_Hammock2 Open", "call Panel3_Hammock2 Btn_HidePillow", "call Panel3_Hammock2 Btn_GetStick",
+            "call UIRoot Btn_PanelClose", "call BagItem#2 Btn_ItemClick", "call PopBag3_StickLight Btn_StickCombi", "call PopBag3_StickLight Btn_StickCombi",
+            "call BagItem#1 Btn_ItemClick", "call PopBag3_StickLight Btn_StickCombi", "call PopBag3_StickLight Btn_StickCombi", "wait 1");
+        Assert.Null(GameObject.Find("PopBag3_StickLight"));
+        Assert.DoesNotContain("Icon [Stick]", Screen);
+        Play("call Pop3_RoundTable Open", "call BagItem#2 Btn_ItemClick", "call Pop3_RoundTable Btn_SetLight", "wait 1");
+        Assert.Contains("LightImage [Light]", Screen);
+        Play("call UIRoot Btn_OtherClose", "call Pop3_Book Open", "call Pop3_Book Btn_PageClick", "wait 1");
+        Assert.Contains("PageImages1 [Page2]", Screen);
+        Play("call UIRoot Btn_OtherClose", "call Mission3 Btn_BasketClick");
+        Assert.NotEqual(0, Get<RectTransform>("BasketTrans").localEulerAngles.z);
+        Play("wait 3");
+        Assert.Equal(0, Get<RectTransform>("BasketTrans").localEulerAngles.z, 3);
+        Play("call Panel3_Door Open");
+        Repeat("call Panel3_Door Btn_ChainClick", 0, 1, 0, 0, 1);
+        Play("wait 1");
+        Assert.Contains("DoorOpenImage", Screen);
+        Play("call Panel3_Door Btn_DoorClick");
+        Assert.NotNull(GameObject.Find("Mission4"));
+    }
+
+    [Fact]
+    public void MissionThreeWrongDialFlashesAndResetsAndAWrongFifthChainStartsOver()
+    {
+        StartMission(3);
+        Play("call Pop3_Phone Open");
+        DialMissionThreePhone(32, 32, 32, 32);
+        Assert.Contains("Texts3 \"1\"", Screen);
+        Play("wait 1");
+        Assert.DoesNotContain("Texts0 \"1\"", Screen);
+        Assert.NotNull(GameObject.Find("Pop3_Phone"));
+        DialMissionThreePhone(96, 32, 128, 32);
+        Assert.Null(GameObject.Find("Pop3_Phone"));
+        Play("call UIRoot Btn_OtherClose", "call Panel3_Door Open", "call Panel3_Door Btn_ChainClick 1");
+        Assert.Contains("GearAnims1 [Gear3]", Screen);
+        Play("wait 1");
+        Assert.Contains("GearAnims1 [Gear3]", Screen);
+        Repeat("call Panel3_Door Btn_ChainClick", 0, 0, 1, 0);
+        Play("wait 1");
+        Assert.DoesNotContain("DoorOpenImage", Screen);
+        Repeat("call Panel3_Door Btn_ChainClick", 0, 1, 0, 0, 1);
+        Assert.Contains("DoorOpenImage", Screen);
+    }
+}
