@@ -112,4 +112,50 @@ public class RoomTests : GameTest
         Repeat("call Panel3_Door Btn_ChainClick", 0, 1, 0, 0, 1);
         Assert.Contains("DoorOpenImage", Screen);
     }
+
+    void OpenMissionFourLocksAndGetTheParts()
+    {
+        Play("call Panel4_GunBox Open", "call Pop4_GunBoxLock Open");
+        Repeat("call Pop4_GunBoxLock Btn_ItemClick", 0, 0, 0, 0, 0, 0, 0, 1, 1, 2, 2, 2, 2, 2, 2, 2, 2, 2, 3);
+        Assert.Null(GameObject.Find("Pop4_GunBoxLock"));
+        Play("call Panel4_GunBox Btn_GetGun", "call UIRoot Btn_PanelClose", "call Panel4_Paint Open", "call Pop4_PaintLock Open");
+        Repeat("call Pop4_PaintLock Btn_ItemClick", 0, 0, 0, 0, 0, 0, 2, 2, 2, 2);
+        Play("call Panel4_Paint Btn_GetBullet", "call UIRoot Btn_PanelClose", "call Pop4_Guitar Open", "call Pop4_GuitarString Open");
+    }
+
+    [Fact]
+    public void MissionFourPlaysToItsDoorCombiningGunBulletAndCotton()
+    {
+        StartMission(4);
+        OpenMissionFourLocksAndGetTheParts();
+        Repeat("call Pop4_GuitarString Btn_PlayGuitar", 5, 3, 4, 0);
+        Play("wait 1", "call Pop4_Guitar Btn_GetCotton", "call UIRoot Btn_OtherClose", "call BagItem#1 Btn_ItemClick");
+        Assert.Contains("BigIcon [GunBig]", Screen);
+        Play("call BagItem#2 Btn_ItemClick", "call Window_Bag Btn_BigIconClick");
+        Assert.Contains("BigIcon [GunBulletBig]", Screen);
+        Play("call BagItem#2 Btn_ItemClick", "call Window_Bag Btn_BigIconClick");
+        Assert.Contains("BigIcon [GunCottonBulletBig]", Screen);
+        Assert.True(MissionManager.Instance.m_MissionNow.m_Bag.IsSelect("GunCottonBullet"));
+        Play("call Panel4_Door Open", "call Panel4_Door Btn_LockClick");
+        Play("call Panel4_Door Btn_LockClick", "call Panel4_Door Btn_LockClick", "call Panel4_Door Btn_LockClick");
+        Assert.Contains("DoorOpenImage", Screen);
+        Play("call Mission4 Btn_RotateClick 1");
+        Assert.NotEqual(0, Get<RectTransform>("RotateTrans1").localEulerAngles.z);
+        Play("call Panel4_Door Btn_OpenDoor");
+        Assert.NotNull(GameObject.Find("Mission5"));
+    }
+
+    [Fact]
+    public void MissionFourWrongStringsStartOverAndPartsTheInfosDoNotHoldStayApart()
+    {
+        StartMission(4);
+        OpenMissionFourLocksAndGetTheParts();
+        Repeat("call Pop4_GuitarString Btn_PlayGuitar", 5, 3, 4, 1, 5, 3, 4);
+        Assert.NotNull(GameObject.Find("Pop4_GuitarString"));
+        Play("call Pop4_GuitarString Btn_PlayGuitar 0", "wait 1", "call Pop4_Guitar Btn_GetCotton", "call UIRoot Btn_OtherClose",
+            "call BagItem#1 Btn_ItemClick", "call BagItem#3 Btn_ItemClick", "call Window_Bag Btn_BigIconClick");
+        Assert.Contains("Icon [Gun]", Screen);
+        Assert.Contains("Icon [Cotton]", Screen);
+        Assert.Contains("BigIcon [GunBig]", Screen);
+    }
 }
