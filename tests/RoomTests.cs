@@ -158,4 +158,46 @@ public class RoomTests : GameTest
         Assert.Contains("Icon [Cotton]", Screen);
         Assert.Contains("BigIcon [GunBig]", Screen);
     }
+
+    void FireMissionFiveGuns(params int[] guns)
+    {
+        foreach (int gun in guns)
+            Play("call Pop5_Artillery Open " + gun, "call Pop5_Artillery Btn_FireClick", "wait 1", "call UIRoot Btn_PanelClose");
+    }
+
+    [Fact]
+    public void MissionFivePlaysToItsDoor()
+    {
+        StartMission(5);
+        Play("call Panel5_Window Open", "call Panel5_Window Btn_GetNeedle", "call UIRoot Btn_PanelClose",
+            "call Pop5_CupBoardLock Open", "call Pop5_CupBoardLock Btn_CoverClick", "call BagItem#1 Btn_ItemClick");
+        Repeat("call Pop5_CupBoardLock Btn_ItemClick", 0, 0, 0, 1, 2, 3, 3);
+        Assert.DoesNotContain("Icon [Needle]", Screen);
+        Play("wait 1", "call Pop5_CupBoardLock Open", "click Pop5_CupBoardLock/Gun", "call Panel5_Window Open", "call BagItem#1 Btn_ItemClick", "call Panel5_Window Btn_CaskClick",
+            "call Panel5_Window Btn_RopeClick", "wait 2", "call Panel5_Window Btn_GetCompass", "call Panel5_Window Btn_GetTelescope",
+            "call UIRoot Btn_PanelClose", "call BagItem#1 Btn_ItemClick");
+        Assert.Contains("Pointer [CompassPointer]", Screen);
+        Play("call BagItem#1 Btn_ItemClick", "call Panel5_LeftRight Open", "call BagItem#2 Btn_ItemClick", "call Panel5_LeftRight Btn_Click");
+        Assert.Contains("Ships [ShipsRight]", Screen);
+        Play("call UIRoot Btn_PanelClose", "call UIRoot Btn_PanelClose", "call Mission5 Btn_GetFire", "call BagItem#3 Btn_ItemClick");
+        FireMissionFiveGuns(2, 3, 2, 1, 4);
+        Assert.True(PlayerLoop.Find("ArtilleryFires3", true).activeSelf);
+        Assert.Contains("DoorOpenImage", Screen);
+        Play("call Mission5 Btn_OpenDoor");
+        Assert.NotNull(GameObject.Find("Mission6"));
+    }
+
+    [Fact]
+    public void MissionFiveLockNeedsTheNeedleAndAWrongShotStartsOver()
+    {
+        StartMission(5);
+        Play("call Pop5_CupBoardLock Open");
+        Repeat("call Pop5_CupBoardLock Btn_ItemClick", 0, 0, 0, 1, 2, 3, 3);
+        Assert.NotNull(GameObject.Find("Pop5_CupBoardLock"));
+        Play("call UIRoot Btn_OtherClose", "call Mission5 Btn_GetFire", "call BagItem#1 Btn_ItemClick");
+        FireMissionFiveGuns(2, 3, 1, 2, 3, 2, 1);
+        Assert.DoesNotContain("DoorOpenImage", Screen);
+        FireMissionFiveGuns(4);
+        Assert.Contains("DoorOpenImage", Screen);
+    }
 }
