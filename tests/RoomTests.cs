@@ -200,4 +200,59 @@ public class RoomTests : GameTest
         FireMissionFiveGuns(4);
         Assert.Contains("DoorOpenImage", Screen);
     }
+
+    void TurnMissionSixRudders()
+    {
+        Repeat("call Panel6_Door Btn_RudderClick", 0, 0, 0, 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1);
+    }
+
+    void TurnMissionSixWheels()
+    {
+        Repeat("call Panel6_Door Btn_PasswordClick", 0, 0, 0, 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 2, 2, 2, 3);
+    }
+
+    [Fact]
+    public void MissionSixPlaysToItsDoor()
+    {
+        StartMission(6);
+        Play("call Panel6_Table Open", "call Panel6_Table Btn_GetGlasses", "call Panel6_Table Btn_GetCandle", "call UIRoot Btn_PanelClose",
+            "call BagItem#2 Btn_ItemClick", "call Mission6 Btn_FireCandle", "call Mission6 Btn_OpenPaint", "call Mission6 Btn_OpenPaint",
+            "call BagItem#1 Btn_ItemClick", "call Panel6_Paint Btn_WetPaper", "wait 1", "call Panel6_Paint Btn_BreakPaint", "call Panel6_Paint Btn_GetKey",
+            "call UIRoot Btn_PanelClose", "call Panel6_Treasure2 Open", "call BagItem#1 Btn_ItemClick", "call Panel6_Treasure2 Btn_OpenTreasure", "wait 1",
+            "call Panel6_Treasure2 Btn_GetMagnifier", "call BagItem#1 Btn_ItemClick", "call Panel6_Treasure2 Btn_OpenTip");
+        Assert.Contains("BigPicTrans [BoxTipBig]", Screen);
+        Play("call UIRoot Btn_OtherClose", "call UIRoot Btn_PanelClose", "call Panel6_Table Open", "call BagItem#1 Btn_ItemClick",
+            "call Panel6_Table Btn_SetMagnifier", "call Panel6_Table Btn_SetMagnifier");
+        Assert.Contains("BigPicTrans [TreasureMapBig]", Screen);
+        Play("call UIRoot Btn_OtherClose", "call Panel6_Table Btn_GetMagnifier", "call UIRoot Btn_PanelClose",
+            "call Panel6_Treasure Open", "call Panel6_Treasure Btn_OpenTreasure", "call Panel6_Treasure Btn_GetCoin", "call UIRoot Btn_PanelClose",
+            "call Panel6_Window Open", "call Panel6_Window Btn_OpenWindow", "call UIRoot Btn_PanelClose",
+            "call Panel6_Skeleton Open", "call BagItem#2 Btn_ItemClick", "call Panel6_Skeleton Btn_SetCoin", "wait 1");
+        Assert.Contains("CoinLightImage", Screen);
+        Play("call UIRoot Btn_PanelClose", "call Mission6 Btn_DoorClick");
+        TurnMissionSixWheels();
+        TurnMissionSixRudders();
+        Assert.Null(GameObject.Find("Panel6_Door"));
+        Play("call Mission6 Btn_DoorClick");
+        Assert.NotNull(GameObject.Find("Mission7"));
+    }
+
+    [Fact]
+    public void MissionSixDoorOpensOnlyWithBothPartsAndTheMagnifierStaysInItsBounds()
+    {
+        StartMission(6);
+        Play("call Mission6 Btn_DoorClick");
+        TurnMissionSixRudders();
+        Assert.NotNull(GameObject.Find("Panel6_Door"));
+        Play("call Mission6 Btn_DoorClick");
+        Assert.NotNull(GameObject.Find("Panel6_Door"));
+        TurnMissionSixWheels();
+        Assert.Null(GameObject.Find("Panel6_Door"));
+        Play("call Pop6_BoxTip Open", "drag Pop6_BoxTip/Magnifier 30 -20");
+        Assert.Equal(new Vector2(30, -20), Get<RectTransform>("Pop6_BoxTip/Magnifier").anchoredPosition);
+        Assert.Equal(new Vector2(-60, 40), Get<RectTransform>("Pop6_BoxTip/Magnifier/BigPicTrans").anchoredPosition);
+        Play("drag Pop6_BoxTip/Magnifier 200 -200");
+        Assert.Equal(new Vector2(50, -50), Get<RectTransform>("Pop6_BoxTip/Magnifier").anchoredPosition);
+        Assert.Equal(new Vector2(-100, 100), Get<RectTransform>("Pop6_BoxTip/Magnifier/BigPicTrans").anchoredPosition);
+    }
 }
