@@ -48,6 +48,23 @@ public abstract class GameTest : IDisposable
         while (GameObject.Find("Window_Chat") != null) Play("call Window_Chat Btn_ContentClick");
     }
 
+    /// <summary>Taps the bag's slot that holds the item, as a player who sees its icon would.</summary>
+    protected void Select(string item)
+    {
+        int n = 0;
+        foreach (Transform slot in Get<Transform>("Items"))
+        {
+            n++;
+            BagItem bagItem = slot.GetComponent<BagItem>();
+            if (bagItem.m_Info != null && bagItem.m_Info.m_ItemName == item)
+            {
+                Play("call BagItem#" + n + " Btn_ItemClick");
+                return;
+            }
+        }
+        Assert.Fail("no " + item + " in the bag");
+    }
+
     protected T Get<T>(string name) { return PlayerLoop.Find(name, true).GetComponent<T>(); }
 
     /// <summary>The answer a paying device would give; only tests hand it in.</summary>

@@ -255,4 +255,86 @@ public class RoomTests : GameTest
         Assert.Equal(new Vector2(50, -50), Get<RectTransform>("Pop6_BoxTip/Magnifier").anchoredPosition);
         Assert.Equal(new Vector2(-100, 100), Get<RectTransform>("Pop6_BoxTip/Magnifier/BigPicTrans").anchoredPosition);
     }
+
+    void GetMissionSevenCardsAndKey()
+    {
+        Play("call Panel7_Bed Open", "call Panel7_Bed Btn_GetDoll", "call Panel7_Bed Btn_GetKnife", "call UIRoot Btn_PanelClose");
+        Select("Doll");
+        Select("Knife");
+        Play("call BagPop7_Doll Btn_CutHead", "wait 1.5", "call BagPop7_Doll Btn_GetCard");
+        Select("Knife");
+        Play("call BagPop7_Doll Btn_CutHand", "wait 1.5", "call BagPop7_Doll Btn_GetKey", "call UIRoot Btn_OtherClose");
+        Assert.DoesNotContain("Icon [Doll]", Screen);
+        Assert.DoesNotContain("Icon [Knife]", Screen);
+    }
+
+    void OpenMissionSevenCupboard()
+    {
+        Play("call Panel7_Cupboard Open");
+        Select("Key");
+        Play("call Panel7_Cupboard Btn_OpenCupboard");
+        Repeat("call Panel7_Cupboard Btn_ExchangeShip", 0, 2, 1, 4, 2, 7, 5, 9);
+        Play("call Panel7_Cupboard Btn_GetCard", "call UIRoot Btn_PanelClose");
+    }
+
+    void OpenMissionSevenTable()
+    {
+        Play("call Panel7_Table Open");
+        Select("Key");
+        Play("call Panel7_Table Btn_OpenTable", "wait 1", "call Panel7_Table Btn_GetCard", "call Panel7_Table Btn_GetCandle");
+    }
+
+    [Fact]
+    public void MissionSevenPlaysToItsDoor()
+    {
+        StartMission(7);
+        GetMissionSevenCardsAndKey();
+        OpenMissionSevenCupboard();
+        Assert.Contains("Icon [Key]", Screen);
+        OpenMissionSevenTable();
+        Assert.DoesNotContain("Icon [Key]", Screen);
+        Play("call Pop7_Book Open", "call Pop7_Book Btn_Page 1", "wait 1");
+        Assert.Contains("BookImages1 [BookPage2]", Screen);
+        Assert.True(Get<UnityEngine.UI.Button>("BookButtons0").interactable);
+        Play("call UIRoot Btn_OtherClose", "call Pop7_CardTable Open");
+        foreach (string card in new[] { "Card1", "Card2", "Card3" })
+        {
+            Select(card);
+            Play("call Pop7_CardTable Btn_SetCard");
+        }
+        Repeat("call Pop7_CardTable Btn_ExchangeCard", 1, 2, 2, 3, 3, 5);
+        Select("Candle");
+        Play("call Pop7_CardTable Btn_FireCard", "wait 1");
+        Assert.Contains("FireImage [Fire]", Screen);
+        Play("call UIRoot Btn_OtherClose", "call UIRoot Btn_PanelClose", "call Rocker Btn_OpenLock", "call Rocker Btn_OpenLock",
+            "drag Rocker 100 0", "drag Rocker 0 -100", "drag Rocker -100 0", "drag Rocker -100 0");
+        Assert.Null(GameObject.Find("Pop7_DoorLock"));
+        Assert.Contains("DoorOpen", Screen);
+        Play("call Rocker Btn_OpenDoor");
+        Assert.NotNull(GameObject.Find("Mission8"));
+    }
+
+    [Fact]
+    public void MissionSevenKeyIsKeptAfterItsFirstUseAndTheRockerResetsOnAWrongPath()
+    {
+        StartMission(7);
+        GetMissionSevenCardsAndKey();
+        OpenMissionSevenTable();
+        Assert.Contains("Icon [Key]", Screen);
+        Play("call UIRoot Btn_PanelClose");
+        OpenMissionSevenCupboard();
+        Assert.DoesNotContain("Icon [Key]", Screen);
+        Play("call Rocker Btn_OpenLock", "call Rocker Btn_OpenLock");
+        RectTransform rocker = Get<RectTransform>("Rocker");
+        Vector2 start = rocker.anchoredPosition;
+        Play("drag Rocker 10 0");
+        Assert.Equal(start, rocker.anchoredPosition);
+        Play("drag Rocker 100 0", "drag Rocker 100 0");
+        Assert.Equal(start + new Vector2(100, 0), rocker.anchoredPosition);
+        Play("drag Rocker 0 -100", "drag Rocker -100 0", "drag Rocker 0 100");
+        Assert.Equal(start, rocker.anchoredPosition);
+        Assert.NotNull(GameObject.Find("Pop7_DoorLock"));
+        Play("drag Rocker 100 0", "drag Rocker 0 -100", "drag Rocker -100 0", "drag Rocker -100 0");
+        Assert.Null(GameObject.Find("Pop7_DoorLock"));
+    }
 }
