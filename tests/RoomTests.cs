@@ -337,4 +337,62 @@ public class RoomTests : GameTest
         Play("drag Rocker 100 0", "drag Rocker 0 -100", "drag Rocker -100 0", "drag Rocker -100 0");
         Assert.Null(GameObject.Find("Pop7_DoorLock"));
     }
+
+    void GetAndSetMissionEightPuzzle()
+    {
+        Play("call Panel8_SquareTable Open", "call Pop8_DrawLock Open");
+        Repeat("call Pop8_DrawLock Btn_ItemClick", 0, 0, 0, 1, 2, 2, 2, 2, 2, 2, 2, 2);
+        Play("wait 1", "call Panel8_SquareTable Btn_GetPuzzle", "call UIRoot Btn_PanelClose", "call Pop8_Puzzle Open");
+        Select("Puzzle");
+        Play("call Pop8_Puzzle Btn_SetPuzzle");
+    }
+
+    void DialMissionEightBox(params int[] degrees)
+    {
+        foreach (int d in degrees) Play("drag Dial " + d + " 0");
+    }
+
+    [Fact]
+    public void MissionEightPlaysToItsDoor()
+    {
+        StartMission(8);
+        GetAndSetMissionEightPuzzle();
+        Repeat("call Pop8_Puzzle Btn_RotatePlate", 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, 1, 1, 1, 1, 2, 2);
+        Play("call UIRoot Btn_OtherClose", "call Panel8_RoundTable Open", "call Pop8_Dial Open");
+        DialMissionEightBox(64, 128, 192, 256);
+        Assert.Null(GameObject.Find("Pop8_Dial"));
+        Play("call Panel8_RoundTable Btn_GetBoxTip", "call UIRoot Btn_PanelClose");
+        Select("Tip");
+        Assert.Contains("BigIcon [BoxTipBig]", Screen);
+        Play("call Window_Bag Btn_CloseBig", "call Pop8_Tips Open", "call Pop8_Tips Btn_TipClick 0");
+        Assert.Equal(2, Get<RectTransform>("TipTrans0").GetSiblingIndex());
+        Play("call UIRoot Btn_OtherClose", "call Pop8_BoxLock Open");
+        Repeat("call Pop8_BoxLock Btn_ItemClick", 0, 0, 0, 0, 0, 1, 2, 2, 2, 2, 2, 2, 2, 2, 2, 3, 3, 3);
+        Play("wait 1", "call Pop8_BoxLock Btn_GetKey", "call UIRoot Btn_OtherClose", "call Panel8_Door Open");
+        Select("Key");
+        Play("call Panel8_Door Btn_OpenDoor", "wait 3");
+        Assert.DoesNotContain("DoorImage [DoorClosed]", Screen);
+        Play("call Panel8_Door Btn_DoorClick");
+        Assert.NotNull(GameObject.Find("Mission9"));
+    }
+
+    [Fact]
+    public void MissionEightWrongDialFlashesAndResetsAndPlatesLockAtZero()
+    {
+        StartMission(8);
+        GetAndSetMissionEightPuzzle();
+        Repeat("call Pop8_Puzzle Btn_RotatePlate", 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, 1, 1, 1, 1, 2);
+        Assert.True(Get<UnityEngine.UI.Image>("PlateImages0").raycastTarget);
+        Play("call Pop8_Puzzle Btn_RotatePlate 2");
+        Assert.False(Get<UnityEngine.UI.Image>("PlateImages0").raycastTarget);
+        Assert.Equal(360 - 150, Get<RectTransform>("PlateImages1").localEulerAngles.z, 3);
+        Play("call UIRoot Btn_OtherClose", "call Pop8_Dial Open");
+        DialMissionEightBox(64, 64, 64, 64);
+        Assert.NotEqual(Color.white, Get<UnityEngine.UI.Text>("Texts0").color);
+        Play("wait 1");
+        Assert.Equal(string.Empty, Get<UnityEngine.UI.Text>("Texts0").text);
+        Assert.Equal(Color.white, Get<UnityEngine.UI.Text>("Texts0").color);
+        DialMissionEightBox(64, 128, 192, 256);
+        Assert.Null(GameObject.Find("Pop8_Dial"));
+    }
 }
