@@ -395,4 +395,57 @@ public class RoomTests : GameTest
         DialMissionEightBox(64, 128, 192, 256);
         Assert.Null(GameObject.Find("Pop8_Dial"));
     }
+
+    [Fact]
+    public void MissionNinePlaysToItsShip()
+    {
+        StartMission(9);
+        Play("call Panel9_Mast Open", "call Pop9_Bells Open");
+        Repeat("call Pop9_Bells Btn_BellsClick", 0, 3, 4, 2, 5, 0, 3, 1);
+        Assert.Null(GameObject.Find("Pop9_Bells"));
+        Play("call Pop9_BoxLock Open");
+        Repeat("call Pop9_BoxLock Btn_ItemClick", 0, 0, 0, 0, 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 2, 2);
+        Play("wait 1", "call Panel9_Mast Btn_GetTelescope", "call UIRoot Btn_PanelClose", "call Panel9_ShipDown Open", "call Panel9_ShipDown Btn_ShipClick");
+        Assert.NotNull(GameObject.Find("Mission9"));
+        Play("call UIRoot Btn_PanelClose", "call Panel9_Up Open true", "wait 1.5");
+        Assert.NotNull(GameObject.Find("Panel9_ShipUp"));
+        Select("Telescope");
+        Play("call Panel9_ShipUp Btn_WatchTown");
+        Assert.Contains("Town [Town]", Screen);
+        Assert.Contains("Name0 \"Me\"", Screen);
+        SkipTalk();
+        Play("call UIRoot Btn_PanelClose", "call UIRoot Btn_PanelClose", "wait 1.5");
+        Assert.Null(GameObject.Find("PanelCloseGo"));
+        Play("call Panel9_ShipTown Open");
+        Assert.Null(GameObject.Find("Window_Chat"));
+        Play("call UIRoot Btn_PanelClose", "call Panel9_ShipHead Open");
+        Repeat("call Panel9_ShipHead Btn_SignMove", 3, 2, 3, 1, 7, 6, 1, 4, 8, 5, 4);
+        Play("wait 1", "call Panel9_ShipHead Btn_GetKnife", "call UIRoot Btn_PanelClose", "call Panel9_ArtilleryShell3 Open");
+        Select("Knife");
+        Play("call Panel9_ArtilleryShell3 Btn_CutRope 0");
+        Select("Knife");
+        Play("call Panel9_ArtilleryShell3 Btn_CutRope 1", "call UIRoot Btn_PanelClose", "call Pop9_MusicLock Open");
+        Assert.DoesNotContain("Icon [Knife]", Screen);
+        Repeat("call Pop9_MusicLock Btn_PasswordClick", 0, 0, 1, 1, 1, 2, 2, 2, 2, 3);
+        Play("call Pop9_MusicLock Btn_GetTip", "call UIRoot Btn_OtherClose", "call Panel9_ShipDown Open", "call Panel9_ShipDown Btn_ShipClick");
+        Assert.NotNull(GameObject.Find("Mission10"));
+    }
+
+    [Fact]
+    public void MissionNineWrongTuneStartsOverAndAGemMovesOnlyToANeighbour()
+    {
+        StartMission(9);
+        Play("call Pop9_Bells Open");
+        Repeat("call Pop9_Bells Btn_BellsClick", 0, 3, 4, 2, 5, 0, 3, 2, 0, 3, 4, 2, 5, 0, 3);
+        Assert.NotNull(GameObject.Find("Pop9_Bells"));
+        Play("call Pop9_Bells Btn_BellsClick 1");
+        Assert.Null(GameObject.Find("Pop9_Bells"));
+        Play("call Panel9_ShipHead Open");
+        Vector2 gem = Get<RectTransform>("GemImages8").anchoredPosition;
+        Play("call Panel9_ShipHead Btn_SignMove 8");
+        Assert.Equal(gem, Get<RectTransform>("GemImages8").anchoredPosition);
+        Assert.Equal(Color.grey, Get<UnityEngine.UI.Image>("SignImages2").color);
+        Play("call Panel9_ShipHead Btn_SignMove 3", "call Panel9_ShipHead Btn_SignMove 2");
+        Assert.Equal(Color.white, Get<UnityEngine.UI.Image>("SignImages2").color);
+    }
 }
