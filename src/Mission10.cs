@@ -65,6 +65,7 @@ public class Mission10 : MissionBase {
                 m_nowIndex++;
                 if (m_nowIndex >= 4) {
                     for (int i = 0; i < 4; i++) {
+                        m_myKey[i] = 0;
                         m_LightImages[i].InVisiable();
                         m_FireImages[i].InVisiable();
                         m_DarkMaskImages[i].Visiable();

@@ -448,4 +448,94 @@ public class RoomTests : GameTest
         Play("call Panel9_ShipHead Btn_SignMove 3", "call Panel9_ShipHead Btn_SignMove 2");
         Assert.Equal(Color.white, Get<UnityEngine.UI.Image>("SignImages2").color);
     }
+
+    void GetMissionTenLighter()
+    {
+        Play("click Hammer", "call Panel10_Table1 Open");
+        Select("Hammer");
+        Play("call Panel10_Table1 Btn_BrokenVase", "wait 1", "call Panel10_Table1 Btn_GetVase", "call UIRoot Btn_PanelClose", "call Panel10_Table2 Open");
+        Select("Hammer");
+        Play("call Panel10_Table2 Btn_BrokenBox", "wait 1", "call Panel10_Table2 Btn_GetLigher", "call UIRoot Btn_PanelClose");
+        Assert.DoesNotContain("Icon [Hammer]", Screen);
+    }
+
+    void LightMissionTenCandles(params int[] candles)
+    {
+        foreach (int candle in candles)
+        {
+            Select("Lighter");
+            Play("call Mission10 Btn_FireCandle " + candle);
+        }
+    }
+
+    void GetMissionTenFoods()
+    {
+        Play("call Panel10_FirePlace Open", "call Panel10_FirePlace Btn_GetChicken", "call UIRoot Btn_PanelClose",
+            "call Panel10_BarRight Open", "call Pop10_DrinkLock Open");
+        Repeat("call Pop10_DrinkLock Btn_ItemClick", 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 2, 2, 2, 2, 2, 3, 3, 3, 3, 3, 3);
+        Play("call UIRoot Btn_OtherClose", "call Panel10_BarRight Btn_GetDrink", "call UIRoot Btn_PanelClose",
+            "call Panel10_Biliboard Open", "call Pop10_PeanutLock Open");
+        Repeat("call Pop10_PeanutLock Btn_ItemClick", 0, 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 2, 2);
+        Play("call UIRoot Btn_OtherClose", "call Panel10_Biliboard Btn_GetPeanut", "call UIRoot Btn_PanelClose", "call Panel10_Table2 Open");
+    }
+
+    [Fact]
+    public void MissionTenPlaysToTheEndAndBackToTheStartScreen()
+    {
+        StartMission(10);
+        GetMissionTenLighter();
+        LightMissionTenCandles(0, 1, 2, 3);
+        Assert.DoesNotContain("Icon [Lighter]", Screen);
+        Assert.InRange(Get<RectTransform>("PointerTrans0").localEulerAngles.z, 264, 276);
+        Assert.True(Get<ParticleSystem>("FireEffect").playOnAwake);
+        GetMissionTenFoods();
+        Assert.Equal(-150, Get<Renderer>("FireEffect").sharedMaterial.GetFloat("_MinX"));
+        Assert.Equal(150, Get<Renderer>("FireEffect").sharedMaterial.GetFloat("_MaxX"));
+        foreach (string food in new[] { "Peanut", "Drink", "Chicken" })
+        {
+            Select(food);
+            Play("call Panel10_Table2 Btn_DishClick");
+        }
+        Play("call Panel10_Table2 Btn_DishClick", "call UIRoot Btn_PanelClose", "call Panel10_Drink Open");
+        Repeat("call Panel10_Drink Btn_Chage", 0, 1, 1, 4, 2, 6, 3, 4, 4, 6, 5, 8, 7, 9);
+        Assert.Contains("DrinkImages9 [Drink9]", Screen);
+        Assert.False(Get<UnityEngine.UI.Image>("DrinkImages0").raycastTarget);
+        Play("call UIRoot Btn_PanelClose", "call Mission10 Btn_OpenDoor");
+        Select("Dish");
+        Play("call Panel10_Door Btn_DoorClick", "call Mission10 Btn_OpenDoor");
+        Assert.Contains("Name0 \"Me\"", Screen);
+        Assert.Null(GameObject.Find("Window_Bag"));
+        Assert.Null(GameObject.Find("HelpBtnImage"));
+        SkipTalk();
+        Play("call Panel10_End Btn_Back");
+        Assert.Null(GameObject.Find("Mission10"));
+        Assert.Contains("MissionIndex \"Ⅹ\"", Screen);
+    }
+
+    [Fact]
+    public void MissionTenWrongCandlesGoOutAndTheDishNeedsThreeFoods()
+    {
+        StartMission(10);
+        GetMissionTenLighter();
+        LightMissionTenCandles(3, 1, 2);
+        Assert.InRange(Get<RectTransform>("PointerTrans0").localEulerAngles.z, 264, 276);
+        Assert.Contains("FireImages3 [Flame]", Screen);
+        LightMissionTenCandles(3);
+        Assert.DoesNotContain("[Flame]", Screen);
+        Assert.InRange((Get<RectTransform>("PointerTrans0").localEulerAngles.z + 6) % 360, 0, 12);
+        LightMissionTenCandles(0);
+        Assert.Contains("Icon [Lighter]", Screen);
+        LightMissionTenCandles(1, 2, 3);
+        Assert.DoesNotContain("Icon [Lighter]", Screen);
+        GetMissionTenFoods();
+        Play("call Panel10_Table2 Btn_DishClick");
+        foreach (string food in new[] { "Peanut", "Drink" })
+        {
+            Select(food);
+            Play("call Panel10_Table2 Btn_DishClick");
+        }
+        Play("call Panel10_Table2 Btn_DishClick");
+        Assert.DoesNotContain("Icon [Dish]", Screen);
+        Assert.Contains("Icon [Chicken]", Screen);
+    }
 }
