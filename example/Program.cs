@@ -41,6 +41,7 @@ public class Host
         root.m_CWOkText.transform.SetParent(root.m_CWCancelGo.transform, false);
         root.m_HelpCountText.transform.SetParent(root.m_HelpBtnImage.transform, false);
         root.m_LoadingTrans.SetParent(root.m_LoadingGo.transform, false);
+        root.m_LoadingTrans.gameObject.AddComponent<Image>();
         foreach (GameObject hidden in new[] { root.m_LoadingGo, root.m_CWGo, root.m_PanelCloseGo, root.m_OtherCloseGo, root.m_AdMaskGo, root.m_HelpBtnImage.gameObject, root.m_HomeBtnImage.gameObject })
             hidden.SetActive(false);
         root.m_DarkMaskImage.color = root.m_FloatingTipBgImage.color = new Color(0, 0, 0, 0);
@@ -89,12 +90,15 @@ public class Host
     {
         GameObject target = words.Length > 2 ? PlayerLoop.Find(words[1], true) : null;
         if (target == null) return "no object " + (words.Length > 1 ? words[1] : string.Empty);
+        int given = words.Length > 3 ? 1 : 0;
         foreach (Component c in target.GetComponents<Component>())
             foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
             {
                 ParameterInfo[] ps = m.GetParameters();
-                if (m.Name != words[2] || ps.Length != (words.Length > 3 ? 1 : 0)) continue;
-                object[] args = ps.Length == 0 ? null : new[] { Argument(words[3], ps[0].ParameterType) };
+                if (m.Name != words[2] || ps.Length < given || ps.Length > given && !ps[given].IsOptional) continue;
+                var args = new object[ps.Length];
+                for (int i = 0; i < ps.Length; i++) args[i] = i < given ? Argument(words[3], ps[i].ParameterType) : ps[i].DefaultValue;
+                if (given == 1 && args[0] == null) continue;
                 try { m.Invoke(c, args); }
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
                 return string.Empty;
@@ -102,10 +106,13 @@ public class Host
         return "no method " + words[2] + " on " + words[1];
     }
 
+    /// <summary>The word as the parameter's type, or null where it is not one.</summary>
     static object Argument(string word, Type type)
     {
-        if (type.IsEnum) return Enum.Parse(type, word);
-        return type == typeof(string) ? word : Convert.ChangeType(word, type, CultureInfo.InvariantCulture);
+        object value;
+        if (type.IsEnum) return Enum.TryParse(type, word, out value) ? value : null;
+        try { return type == typeof(string) ? word : Convert.ChangeType(word, type, CultureInfo.InvariantCulture); }
+        catch (FormatException) { return null; }
     }
 }
 
