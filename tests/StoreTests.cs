@@ -21,11 +21,11 @@ public class StoreTests : GameTest
         Play("wait 3");
         Assert.InRange(left - LeftOnOffer(), TimeSpan.FromSeconds(2), TimeSpan.FromSeconds(4));
         long now = long.Parse(PlayerPrefs.GetString("InstallTime"));
-        PlayerPrefs.SetString("InstallTime", (now - 86400 + 2).ToString());
+        PlayerPrefs.SetString("InstallTime", (now - 86400 + 10).ToString());
         Restart();
         Play("call Window_Start Btn_StoreClick");
         Assert.Contains("TimeText", Screen);
-        Play("wait 3");
+        Play("wait 11");
         Assert.DoesNotContain("TimeBuy", Screen);
         Assert.Equal(1, PlayerPrefs.GetInt("BuyOutOfDateTimeProduct"));
         PlayerPrefs.DeleteKey("BuyOutOfDateTimeProduct");
