@@ -48,7 +48,7 @@ public class Host
         root.m_DarkMaskImage.raycastTarget = false;
 
         new GameObject("GameManager").AddComponent<GameManager>();
-        PlayerLoop.Step();
+        PlayerLoop.Run(Settle);
         return new Host();
     }
 

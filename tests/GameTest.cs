@@ -32,6 +32,12 @@ public abstract class GameTest : IDisposable
             Assert.Equal(string.Empty, Host.Execute(command));
     }
 
+    /// <summary>The command once for each argument.</summary>
+    protected void Repeat(string command, params int[] args)
+    {
+        foreach (int arg in args) Play(command + " " + arg);
+    }
+
     protected string Screen { get { return Host.Screen; } }
 
     /// <summary>Starts the mission from the start screen and clicks through its opening talk.</summary>
@@ -63,6 +69,16 @@ public abstract class GameTest : IDisposable
             }
         }
         Assert.Fail("no " + item + " in the bag");
+    }
+
+    /// <summary>A part no prefab holds, built in the loaded game as a prefab would hold it.</summary>
+    protected T Build<T>(string name, Transform parent) where T : Component
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent, false);
+        T part = go.AddComponent<T>();
+        Serialization.FillPlaceholders(part);
+        return part;
     }
 
     protected T Get<T>(string name) { return PlayerLoop.Find(name, true).GetComponent<T>(); }

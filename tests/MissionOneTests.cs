@@ -45,6 +45,19 @@ public class MissionOneTests : GameTest
         Assert.Contains("Icon [Knife]", Screen);
         Play("call Pop1_Line Open", "call BagItem#1 Btn_ItemClick", "call Pop1_Line Btn_CutLine");
         Assert.DoesNotContain("Icon [Knife]", Screen);
+
+        MissionBase mission = MissionManager.Instance.m_MissionNow;
+        mission.m_SplitInfos = new[] { new CSInfo { m_OldName = "Box", m_NewName = "Lid", m_NewItemType = ItemType.Normal, m_Sprite = new Sprite { name = "Lid" }, m_BigSprite = new Sprite { name = "LidBig" } } };
+        GetItem box = Build<GetItem>("Box", mission.transform);
+        box.gameObject.AddComponent<Image>();
+        box.m_Mission = mission;
+        box.m_ItemInfo = new ItemInfo("Box", new Sprite { name = "Box" }, ItemType.Split, new Sprite { name = "BoxBig" });
+        Play("click Box", "call BagItem#1 Btn_ItemClick");
+        Assert.Contains("BigIcon [BoxBig]", Screen);
+        Play("call Window_Bag Btn_BigIconClick");
+        Assert.Contains("BigIcon [LidBig]", Screen);
+        Assert.Contains("Icon [Lid]", Screen);
+        Assert.DoesNotContain("Icon [Box]", Screen);
     }
 
     [Fact]

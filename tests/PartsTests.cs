@@ -6,16 +6,6 @@ using Xunit;
 /// <summary>The parts the rooms rest on, and the public calls no room reaches.</summary>
 public class PartsTests : GameTest
 {
-    /// <summary>A part no prefab holds, built in the loaded game as a prefab would hold it.</summary>
-    T Build<T>(string name, Transform parent) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent, false);
-        T part = go.AddComponent<T>();
-        Serialization.FillPlaceholders(part);
-        return part;
-    }
-
     [Fact]
     public void WheelLocksWrapAndOpenOnlyOnTheirKey()
     {
@@ -39,11 +29,6 @@ public class PartsTests : GameTest
         Assert.NotNull(GameObject.Find("Pop4_GunBoxLock"));
         Play("call Pop4_GunBoxLock Btn_ItemClick 3");
         Assert.Null(GameObject.Find("Pop4_GunBoxLock"));
-    }
-
-    void Repeat(string command, params int[] args)
-    {
-        foreach (int arg in args) Play(command + " " + arg);
     }
 
     [Fact]

@@ -4,11 +4,6 @@ using Xunit;
 /// <summary>Each room played from the start screen to its exit, and the rules it rests on.</summary>
 public class RoomTests : GameTest
 {
-    void Repeat(string command, params int[] args)
-    {
-        foreach (int arg in args) Play(command + " " + arg);
-    }
-
     void GetMissionTwoDishes()
     {
         Play("call Panel2_Box1 Open", "call Panel2_Box1 Btn_GetSausage", "call Panel2_Box1 Btn_GetWine", "call UIRoot Btn_PanelClose",
@@ -24,6 +19,7 @@ public class RoomTests : GameTest
     {
         StartMission(2);
         GetMissionTwoDishes();
+        Assert.Equal(220, Get<RectTransform>("Items").anchoredPosition.y);
         Assert.Contains("WindowImages0 [WindowL3]", Screen);
         Play("call BagItem#4 Btn_ItemClick");
         Assert.Contains("BigIcon [PaperBig]", Screen);
@@ -36,8 +32,10 @@ public class RoomTests : GameTest
             "call Panel2_Table2 Open", "call Panel2_Table2 Btn_OpenTable");
         Repeat("call Pop2_TableLock Btn_ItemClick", 0, 0, 1, 1, 1, 1, 1, 2, 2, 2, 2, 2, 2, 2, 2);
         Assert.Null(GameObject.Find("Pop2_TableLock"));
-        Play("call Panel2_Table2 Btn_OpenTable", "call Panel2_TableOpen Btn_GetKey", "call UIRoot Btn_PanelClose", "call UIRoot Btn_PanelClose",
-            "call Mission2 Btn_OpenDoor", "call BagItem#4 Btn_ItemClick", "call Panel2_Door Btn_OpenDoor", "wait 2");
+        Assert.Equal(0, Get<RectTransform>("Items").anchoredPosition.y);
+        Play("call Panel2_Table2 Btn_OpenTable", "call Panel2_TableOpen Btn_GetKey", "call UIRoot Btn_PanelClose");
+        Assert.NotNull(GameObject.Find("Panel2_Table2"));
+        Play("call UIRoot Btn_PanelClose", "call Mission2 Btn_OpenDoor", "call BagItem#4 Btn_ItemClick", "call Panel2_Door Btn_OpenDoor", "wait 2");
         Assert.Null(GameObject.Find("Panel2_Door"));
         Play("call Mission2 Btn_OpenDoor");
         Assert.NotNull(GameObject.Find("Mission3"));

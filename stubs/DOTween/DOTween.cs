@@ -13,9 +13,9 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, OutQuad, InOutBounce, OutBounce, Flash }
+    public enum Ease { Linear, OutQuad, InOutBounce, OutBounce, Flash }
     public enum LoopType { Restart, Yoyo }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum RotateMode { Fast, FastBeyond360, LocalAxisAdd }
     public enum ScrambleMode { None, All }
 
     public delegate void TweenCallback();
@@ -102,7 +102,7 @@ namespace DG.Tweening
                 case Ease.OutQuad: return -t * (t - 2);
                 case Ease.OutBounce: return OutBounce(t);
                 case Ease.InOutBounce: return t < 0.5f ? (1 - OutBounce(1 - 2 * t)) / 2 : (1 + OutBounce(2 * t - 1)) / 2;
-                default: return t;
+                default: return t; // Linear, and Flash: a flash here is a straight fade
             }
         }
 
@@ -343,7 +343,7 @@ namespace DG.Tweening
         {
             return To(t, duration, () => t.rawEuler, v => t.rawEuler = v, from =>
             {
-                if (mode == RotateMode.LocalAxisAdd || mode == RotateMode.WorldAxisAdd) return from + endValue;
+                if (mode == RotateMode.LocalAxisAdd) return from + endValue;
                 if (mode == RotateMode.FastBeyond360) return endValue;
                 Vector3 d = Quaternion.Euler(endValue - from).eulerAngles;
                 return from + new Vector3(Shortest(d.x), Shortest(d.y), Shortest(d.z));

@@ -196,7 +196,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_GameObject; } }
         public Transform transform { get { return m_GameObject.transform; } }
         public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
-        public string tag { get; set; }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
@@ -229,7 +228,6 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutines(c => c == routine); }
 
-        public void StopAllCoroutines() { PlayerLoop.StopCoroutines(c => c.m_Owner == this); }
     }
 
     public class Transform : Component, IEnumerable
@@ -241,7 +239,6 @@ namespace UnityEngine
         [SerializeField] Vector3 m_LocalScale = Vector3.one;
 
         public Transform parent { get { return m_Parent; } set { SetParent(value); } }
-        public int childCount { get { return m_Children.Count; } }
         public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
 
         public void SetParent(Transform parent, bool worldPositionStays = true)
@@ -264,7 +261,6 @@ namespace UnityEngine
             m_Parent.m_Children.Insert(Math.Min(index, m_Parent.m_Children.Count), this);
         }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         public Transform Find(string path)
         {
@@ -297,13 +293,11 @@ namespace UnityEngine
         public Quaternion localRotation { get { return Quaternion.Euler(m_LocalEuler); } set { m_LocalEuler = value.eulerAngles; } }
         public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-        public Vector3 lossyScale { get { return m_LocalScale; } }
 
         /// <summary>The raw angles a tween turns, beyond 360 included.</summary>
         internal Vector3 rawEuler { get { return m_LocalEuler; } set { m_LocalEuler = value; } }
 
         public void Rotate(Vector3 eulers) { m_LocalEuler += eulers; }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
     }
 
     public sealed class RectTransform : Transform

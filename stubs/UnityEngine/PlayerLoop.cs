@@ -162,29 +162,24 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get { return deltaTime; } }
         public static float realtimeSinceStartup { get { return time; } }
-        public static int frameCount { get; private set; }
 
-        internal static void Reset() { time = deltaTime = 0; frameCount = 0; }
-        internal static void Advance(float dt) { time += dt; deltaTime = dt; frameCount++; }
+        internal static void Reset() { time = deltaTime = 0; }
+        internal static void Advance(float dt) { time += dt; deltaTime = dt; }
     }
 
     /// <summary>The pointer as the host hands it in: a position and a press that lasts a frame.</summary>
     public static class Input
     {
-        static bool s_Down, s_Held, s_Up;
+        static bool s_Down;
 
         public static Vector3 mousePosition { get; set; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_Down; }
-        public static bool GetMouseButton(int button) { return button == 0 && s_Held; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && s_Up; }
 
-        public static void Press(Vector2 position) { mousePosition = position; s_Down = s_Held = true; }
-        public static void Release() { s_Held = false; s_Up = true; }
+        public static void Press(Vector2 position) { mousePosition = position; s_Down = true; }
 
-        internal static void EndFrame() { s_Down = s_Up = false; }
-        internal static void Reset() { s_Down = s_Held = s_Up = false; mousePosition = Vector3.zero; }
+        internal static void EndFrame() { s_Down = false; }
+        internal static void Reset() { s_Down = false; mousePosition = Vector3.zero; }
     }
 
     public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, German, Russian, French, Japanese, Korean, Spanish, Unknown }
@@ -216,8 +211,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
     }
 
     public static class Debug

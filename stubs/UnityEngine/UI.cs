@@ -23,8 +23,6 @@ namespace UnityEngine.Events
         List<UnityAction> Listeners { get { return m_Listeners ?? (m_Listeners = new List<UnityAction>()); } }
 
         public void AddListener(UnityAction call) { Listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { Listeners.Remove(call); }
-        public void RemoveAllListeners() { Listeners.Clear(); }
         public void Invoke() { foreach (UnityAction call in Listeners.ToArray()) call(); }
     }
 }
@@ -97,7 +95,6 @@ namespace UnityEngine.EventSystems
             Input.Press(point);
             Execute<IPointerDownHandler>(target, h => h.OnPointerDown(data));
             PlayerLoop.Step();
-            Input.Release();
             Execute<IPointerUpHandler>(target, h => h.OnPointerUp(data));
             Execute<IPointerClickHandler>(target, h => h.OnPointerClick(data));
         }
@@ -120,7 +117,6 @@ namespace UnityEngine.EventSystems
                 Execute<IDragHandler>(target, h => h.OnDrag(data));
                 PlayerLoop.Step();
             }
-            Input.Release();
             Execute<IEndDragHandler>(target, h => h.OnEndDrag(data));
             Execute<IPointerUpHandler>(target, h => h.OnPointerUp(data));
             return true;
@@ -249,7 +245,7 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>The renderer: each active object that shows something, indented by depth.</summary>
+    /// <summary>The renderer: each active object that shows something, indented by depth, with its tint where it is not white.</summary>
     public static class ScreenText
     {
         public static string Render()
@@ -265,7 +261,13 @@ namespace UnityEngine.UI
             if (!t.gameObject.activeInHierarchy) return;
             Graphic g = t.GetComponent<Graphic>();
             string shown = g != null && g.enabled && g.color.a > 0.01f ? g.Shown : null;
-            if (shown != null) sb.Append(' ', depth * 2).Append(t.name).Append(shown).Append('\n');
+            if (shown != null)
+            {
+                Color c = g.color;
+                if (c.r + c.g + c.b < 2.99f)
+                    shown += string.Format(System.Globalization.CultureInfo.InvariantCulture, " tint({0:0.##},{1:0.##},{2:0.##})", c.r, c.g, c.b);
+                sb.Append(' ', depth * 2).Append(t.name).Append(shown).Append('\n');
+            }
             foreach (Transform child in t.m_Children) Render(child, depth + 1, sb);
         }
     }
