@@ -45,14 +45,14 @@ namespace UnityEngine
         {
             GameObject source = original as GameObject ?? (original as Component).gameObject;
             var map = new Dictionary<Object, Object>();
-            GameObject copy = Clone(source, null, map);
+            Clone(source, null, map);
             foreach (var pair in map)
                 if (pair.Key is Component)
                     Serialization.CopyFields(pair.Key, pair.Value, map);
             return (T)map[original];
         }
 
-        static GameObject Clone(GameObject source, Transform parent, Dictionary<Object, Object> map)
+        static void Clone(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
             var copy = new GameObject(source.name, false);
             copy.m_Active = source.m_Active;
@@ -65,7 +65,6 @@ namespace UnityEngine
             else copy.transform.SetParent(parent, false);
             foreach (Transform child in source.transform.m_Children)
                 Clone(child.gameObject, copy.transform, map);
-            return copy;
         }
 
         public static void Destroy(Object obj)
