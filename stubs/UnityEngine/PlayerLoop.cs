@@ -17,7 +17,7 @@ namespace UnityEngine
         public const float FrameTime = 0.05f;
 
         static readonly List<Transform> s_Roots = new List<Transform>();
-        static List<Coroutine> s_Coroutines = new List<Coroutine>();
+        static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly Queue<Action> s_MainThread = new Queue<Action>();
         static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -66,9 +66,9 @@ namespace UnityEngine
         }
 
         /// <summary>Queues an action for the next frame, as a message from another thread would be.</summary>
-        public static void Post(Action action) { s_MainThread.Enqueue(action); }
+        internal static void Post(Action action) { s_MainThread.Enqueue(action); }
 
-        public static IEnumerable<Transform> Roots { get { return s_Roots.ToArray(); } }
+        internal static IEnumerable<Transform> Roots { get { return s_Roots.ToArray(); } }
 
         internal static void AddRoot(Transform t) { if (!s_Roots.Contains(t)) s_Roots.Add(t); }
         internal static void RemoveRoot(Transform t) { s_Roots.Remove(t); }
@@ -173,16 +173,16 @@ namespace UnityEngine
     {
         static bool s_Down;
 
-        public static Vector3 mousePosition { get; set; }
+        public static Vector3 mousePosition { get; internal set; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_Down; }
 
-        public static void Press(Vector2 position) { mousePosition = position; s_Down = true; }
+        internal static void Press(Vector2 position) { mousePosition = position; s_Down = true; }
 
         internal static void EndFrame() { s_Down = false; }
         internal static void Reset() { s_Down = false; mousePosition = Vector3.zero; }
     }
 
-    public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, German, Russian, French, Japanese, Korean, Spanish, Unknown }
+    public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, German, Russian, French, Japanese, Korean, Unknown }
 
     public static class Application
     {
@@ -206,7 +206,6 @@ namespace UnityEngine
                     case "fr": return SystemLanguage.French;
                     case "ja": return SystemLanguage.Japanese;
                     case "ko": return SystemLanguage.Korean;
-                    case "es": return SystemLanguage.Spanish;
                     default: return SystemLanguage.Unknown;
                 }
             }

@@ -148,7 +148,7 @@ namespace UnityEngine.UI
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
         public bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
-        public Material material { get { return m_Material ?? (m_Material = new Material()); } set { m_Material = value; } }
+        public Material material { get { return m_Material ?? (m_Material = new Material()); } }
         public virtual void SetNativeSize() { }
 
         /// <summary>What the renderer prints for this graphic, or null when it shows nothing.</summary>
