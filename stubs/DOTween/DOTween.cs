@@ -264,14 +264,9 @@ namespace DG.Tweening
             });
         }
 
-        static Tweener Fade(object target, float duration, Func<Color> get, Action<Color> set, float alpha)
-        {
-            return To(target, duration, get, set, c => new Color(c.r, c.g, c.b, alpha), Color.LerpUnclamped);
-        }
-
         public static Tweener DOFade(this UnityEngine.UI.Graphic g, float endValue, float duration)
         {
-            return Fade(g, duration, () => g.color, c => g.color = c, endValue);
+            return To(g, duration, () => g.color, c => g.color = c, c => new Color(c.r, c.g, c.b, endValue), Color.LerpUnclamped);
         }
 
         public static Tweener DOColor(this UnityEngine.UI.Graphic g, Color endValue, float duration)
