@@ -89,12 +89,13 @@ public class RoomTests : GameTest
     }
 
     [Fact]
-    public void MissionThreeWrongDialFlashesAndResetsAndAWrongFifthChainStartsOver()
+    public void MissionThreeWrongDialFlashesRefusingDragsAndResetsAndAWrongFifthChainStartsOver()
     {
         StartMission(3);
         Play("call Pop3_Phone Open");
         DialMissionThreePhone(32, 32, 32, 32);
         Assert.Contains("Texts3 \"1\"", Screen);
+        Assert.Equal("nothing to drag there", Host.Execute("drag Dial 32 0"));
         Play("wait 1");
         Assert.DoesNotContain("Texts0 \"1\"", Screen);
         Assert.NotNull(GameObject.Find("Pop3_Phone"));

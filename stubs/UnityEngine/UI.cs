@@ -73,11 +73,16 @@ namespace UnityEngine.EventSystems
         /// <summary>A tap on the object: false when it is not shown or takes no raycast.</summary>
         public static bool Click(GameObject target)
         {
-            if (target == null || !target.activeInHierarchy) return false;
-            Graphic g = target.GetComponent<Graphic>();
-            if (g == null || !g.raycastTarget || !g.enabled) return false;
+            if (!TakesRaycast(target)) return false;
             Tap(target, target.transform.position);
             return true;
+        }
+
+        static bool TakesRaycast(GameObject target)
+        {
+            if (target == null || !target.activeInHierarchy) return false;
+            Graphic g = target.GetComponent<Graphic>();
+            return g != null && g.raycastTarget && g.enabled;
         }
 
         /// <summary>A tap at a screen point: on the topmost graphic there, or on no UI at all.</summary>
@@ -99,10 +104,11 @@ namespace UnityEngine.EventSystems
             Execute<IPointerClickHandler>(target, h => h.OnPointerClick(data));
         }
 
-        /// <summary>A drag from the object's point by (dx, dy), a frame for each step of at most 20 units.</summary>
+        /// <summary>A drag from the object's point by (dx, dy), a frame for each step of at most 20 units:
+        /// false, as for a tap, when it is not shown or takes no raycast.</summary>
         public static bool Drag(GameObject target, Vector2 move)
         {
-            if (target == null || !target.activeInHierarchy) return false;
+            if (!TakesRaycast(target)) return false;
             Vector2 point = target.transform.position;
             var data = new PointerEventData(EventSystem.current) { position = point, pressPosition = point };
             Input.Press(point);
@@ -130,7 +136,11 @@ namespace UnityEngine.EventSystems
                 foreach (Component c in t.GetComponents<Component>())
                     if (c is T h && (!(c is Behaviour b) || b.isActiveAndEnabled)) handlers.Add(h);
                 if (handlers.Count == 0) continue;
-                foreach (T h in handlers) call(h);
+                foreach (T h in handlers)
+                {
+                    try { call(h); }
+                    catch (Exception e) { Debug.LogException(e); }
+                }
                 return;
             }
         }
