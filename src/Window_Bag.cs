@@ -220,6 +220,7 @@ public class Window_Bag : WindowBase
     {
         if (m_SelectedItem != null)
             m_SelectedItem.UnSelect();
+        m_SelectedItem = null;
         CloseBig();
         for (int i = 0; i < m_items.Count; i++)
             if (m_items[i].m_Info != null)

@@ -128,10 +128,10 @@ public class MissionOneTests : GameTest
     }
 
     [Fact]
-    public void HomeAsksAndYesGoesBackToTheStartScreen()
+    public void HomeAsksAndYesGoesBackToTheStartScreenWithTheBagUnselected()
     {
         StartMission(1);
-        Play("call UIRoot Btn_ShowCloseConfirm");
+        Play("click Brush", "call BagItem#1 Btn_ItemClick", "call UIRoot Btn_ShowCloseConfirm");
         Assert.Contains("CWContent \"Back to the start screen?\"", Screen);
         Assert.Contains("CWYesText \"Yes\"", Screen);
         Play("call UIRoot Btn_CWCancel", "wait 1");
@@ -146,6 +146,13 @@ public class MissionOneTests : GameTest
         int timer = AdTimer;
         Play("wait 2");
         Assert.Equal(timer, AdTimer);
+
+        StartMission(1);
+        Play("call Pop1_Line Open", "call Pop1_Line Btn_CutLine", "wait 2");
+        Assert.Contains("LineOpenImage", Screen);
+        Play("call UIRoot Btn_OtherClose", "click KnifeImage", "call Pop1_Line Open", "call BagItem#1 Btn_ItemClick", "call Pop1_Line Btn_CutLine", "wait 4");
+        Assert.DoesNotContain("LineOpenImage", Screen);
+        Assert.DoesNotContain(Debug.Lines, line => line.StartsWith("Exception"));
     }
 
     [Fact]
