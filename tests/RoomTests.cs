@@ -172,7 +172,10 @@ public class RoomTests : GameTest
             "call Pop5_CupBoardLock Open", "call Pop5_CupBoardLock Btn_CoverClick", "call BagItem#1 Btn_ItemClick");
         Repeat("call Pop5_CupBoardLock Btn_ItemClick", 0, 0, 0, 1, 2, 3, 3);
         Assert.DoesNotContain("Icon [Needle]", Screen);
-        Play("wait 1", "call Pop5_CupBoardLock Open", "click Pop5_CupBoardLock/Gun", "call Panel5_Window Open", "call BagItem#1 Btn_ItemClick", "call Panel5_Window Btn_CaskClick",
+        Assert.Null(GameObject.Find("Pop5_CupBoardLock"));
+        Play("wait 1");
+        Assert.Contains("CupBoardOpen", Screen);
+        Play("click Gun", "call Panel5_Window Open", "call BagItem#1 Btn_ItemClick", "call Panel5_Window Btn_CaskClick",
             "call Panel5_Window Btn_RopeClick", "wait 2", "call Panel5_Window Btn_GetCompass", "call Panel5_Window Btn_GetTelescope",
             "call UIRoot Btn_PanelClose", "call BagItem#1 Btn_ItemClick");
         Assert.Contains("Pointer [CompassPointer]", Screen);
@@ -180,7 +183,8 @@ public class RoomTests : GameTest
         Assert.Contains("Ships [ShipsRight]", Screen);
         Play("call UIRoot Btn_PanelClose", "call UIRoot Btn_PanelClose", "call Mission5 Btn_GetFire", "call BagItem#3 Btn_ItemClick");
         FireMissionFiveGuns(2, 3, 2, 1, 4);
-        Assert.True(PlayerLoop.Find("ArtilleryFires3", true).activeSelf);
+        Assert.Null(GameObject.Find("Pop5_Artillery"));
+        Assert.Contains("ArtilleryFire3 [Blaze]", Screen);
         Assert.Contains("DoorOpenImage", Screen);
         Play("call Mission5 Btn_OpenDoor");
         Assert.NotNull(GameObject.Find("Mission6"));
@@ -224,8 +228,10 @@ public class RoomTests : GameTest
             "call Panel6_Table Btn_SetMagnifier", "call Panel6_Table Btn_SetMagnifier");
         Assert.Contains("BigPicTrans [TreasureMapBig]", Screen);
         Play("call UIRoot Btn_OtherClose", "call Panel6_Table Btn_GetMagnifier", "call UIRoot Btn_PanelClose",
-            "call Panel6_Treasure Open", "call Panel6_Treasure Btn_OpenTreasure", "call Panel6_Treasure Btn_GetCoin", "call UIRoot Btn_PanelClose",
-            "call Panel6_Window Open", "call Panel6_Window Btn_OpenWindow", "call UIRoot Btn_PanelClose",
+            "call Panel6_Treasure Open", "call Panel6_Treasure Btn_OpenTreasure", "call Panel6_Treasure Btn_GetCoin", "call UIRoot Btn_PanelClose");
+        Assert.DoesNotContain("TreasureCloseImage\n", Screen);
+        Assert.Contains("TreasureOpenImage\n", Screen);
+        Play("call Panel6_Window Open", "call Panel6_Window Btn_OpenWindow", "call UIRoot Btn_PanelClose",
             "call Panel6_Skeleton Open", "call BagItem#2 Btn_ItemClick", "call Panel6_Skeleton Btn_SetCoin", "wait 1");
         Assert.Contains("CoinLightImage", Screen);
         Play("call UIRoot Btn_PanelClose", "call Mission6 Btn_DoorClick");
@@ -261,8 +267,11 @@ public class RoomTests : GameTest
         Select("Doll");
         Select("Knife");
         Play("call BagPop7_Doll Btn_CutHead", "wait 1.5", "call BagPop7_Doll Btn_GetCard");
+        Assert.DoesNotContain("[DollHand]", Screen);
         Select("Knife");
-        Play("call BagPop7_Doll Btn_CutHand", "wait 1.5", "call BagPop7_Doll Btn_GetKey", "call UIRoot Btn_OtherClose");
+        Play("call BagPop7_Doll Btn_CutHand", "wait 1.5");
+        Assert.Contains("[DollHand]", Screen);
+        Play("call BagPop7_Doll Btn_GetKey", "call UIRoot Btn_OtherClose");
         Assert.DoesNotContain("Icon [Doll]", Screen);
         Assert.DoesNotContain("Icon [Knife]", Screen);
     }
@@ -426,7 +435,9 @@ public class RoomTests : GameTest
         Play("call Panel9_ArtilleryShell3 Btn_CutRope 1", "call UIRoot Btn_PanelClose", "call Pop9_MusicLock Open");
         Assert.DoesNotContain("Icon [Knife]", Screen);
         Repeat("call Pop9_MusicLock Btn_PasswordClick", 0, 0, 1, 1, 1, 2, 2, 2, 2, 3);
-        Play("call Pop9_MusicLock Btn_GetTip", "call UIRoot Btn_OtherClose", "call Panel9_ShipDown Open", "call Panel9_ShipDown Btn_ShipClick");
+        Play("call Pop9_MusicLock Btn_GetTip", "call UIRoot Btn_OtherClose");
+        Assert.Contains("MusicLockOpen", Screen);
+        Play("call Panel9_ShipDown Open", "call Panel9_ShipDown Btn_ShipClick");
         Assert.NotNull(GameObject.Find("Mission10"));
     }
 
@@ -482,6 +493,8 @@ public class RoomTests : GameTest
     public void MissionTenPlaysToTheEndAndBackToTheStartScreen()
     {
         StartMission(10);
+        foreach (string part in new[] { "Broken", "VaseTip", "DrinkBoxOpen", "ChickenImage", "DrinkImage", "PeanutImage", "LighterImages", "LightImages2", "FireImages2" })
+            Assert.DoesNotContain(part, Screen);
         GetMissionTenLighter();
         LightMissionTenCandles(0, 1, 2, 3);
         Assert.DoesNotContain("Icon [Lighter]", Screen);
@@ -520,6 +533,7 @@ public class RoomTests : GameTest
         Assert.InRange(Get<RectTransform>("PointerTrans0").localEulerAngles.z, 264, 276);
         Assert.Contains("FireImages3 [Flame]", Screen);
         LightMissionTenCandles(3);
+        Play("wait 1");
         Assert.DoesNotContain("[Flame]", Screen);
         Assert.InRange((Get<RectTransform>("PointerTrans0").localEulerAngles.z + 6) % 360, 0, 12);
         LightMissionTenCandles(0);
