@@ -49,6 +49,7 @@ public class AdManager : MonoBehaviour
     public void ShowAd()
     {
         handleFinished = handleFailed = null;
+        m_NormalTimer = 0;
     }
 
     public void ShowRewardAd(Action Finished= null)

@@ -36,7 +36,8 @@ public class CoroutineManager : MonoBehaviour
 
     IEnumerator DelayStart(int DelayFrame, Action Action)
     {
-        yield return DelayFrame;
+        for (int i = 0; i < DelayFrame; i++)
+            yield return null;
         Action();
     }
 }

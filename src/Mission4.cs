@@ -40,5 +40,9 @@ public class Mission4 : MissionBase {
         {
             m_RotateTrans[i].DOKill();
         }
+        for (int i = 0; i < m_ChaineTrans.Length; i++)
+        {
+            m_ChaineTrans[i].DOKill();
+        }
     }
 }

@@ -58,7 +58,7 @@ public class Panel3_Door : PanelBase
             }else
             {
                 m_GearAnims[index].Play();
-                m_ChainTrans[index].DOSizeDelta(new Vector2(m_ChainTrans[index].sizeDelta.x + 5, 0), 0.2f).
+                m_ChainTrans[index].DOSizeDelta(new Vector2(m_ChainTrans[index].sizeDelta.x + 5, m_ChainTrans[index].sizeDelta.y), 0.2f).
                     OnComplete(() => m_GearAnims[index].Stop());
             }
         }

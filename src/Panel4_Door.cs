@@ -34,6 +34,7 @@ public class Panel4_Door : PanelBase
             {
                 m_nowIndex++;
                 m_GunImage.DOComplete();
+                m_GunTrans.DOComplete();
                 m_GunTrans.DORotate(new Vector3(0, 0, 15), 0.25f).SetLoops(2, LoopType.Yoyo);
                 m_GunTrans.DOAnchorPos(new Vector3(20, -10, 0), 0.25f).SetLoops(2,LoopType.Yoyo);
                 m_LockImage.color = new Color(1, 1, 1, m_nowIndex * 0.33f);

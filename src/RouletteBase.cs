@@ -20,7 +20,7 @@ public class RouletteBase : MonoBehaviour, IDragHandler, IEndDragHandler
     {
         m_trigger = GetComponent<Image>();
         m_trans = m_trigger.rectTransform;
-        m_angle = 180 / m_Nums.Length;
+        m_angle = 180f / m_Nums.Length;
     }
 
     void IDragHandler.OnDrag(PointerEventData eventData)
@@ -42,13 +42,13 @@ public class RouletteBase : MonoBehaviour, IDragHandler, IEndDragHandler
             for (int i = 0; i < m_Texts.Length; i++) b += m_Texts[i].text;
             if (b.Equals(m_CorrectKey))
             {
-                m_ResetTrigger.raycastTarget = false;
+                m_ResetTrigger.raycastTarget = m_trigger.raycastTarget = false;
                 Success();
             }
             m_nowIndex++;
         }
 
-        if (m_nowIndex >= m_Texts.Length)
+        if (m_nowIndex >= m_Texts.Length && m_trigger.raycastTarget)
         {
             m_trigger.raycastTarget = false;
             for (int i = 1; i < m_Texts.Length; i++) m_Texts[i].DOBlendableColor(Color.red, 0.25f).SetLoops(4, LoopType.Yoyo);

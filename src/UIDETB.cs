@@ -208,12 +208,12 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         int centerX = (int)(position.x * m_Ratio.x + m_texSizeHlaf.x);
         int centerY = (int)(position.y * m_Ratio.y + m_texSizeHlaf.y);
 
-        // Walks the bounding square and keeps only offsets within the radius; an index past the
-        // width or height ends that loop, and negative ones are skipped.
+        // Walks the bounding square and keeps only offsets within the radius; an index at or past
+        // the width or height ends that loop, and negative ones are skipped.
         for (int x = -m_radius; x <= m_radius; x++)
         {
             int xIndex = centerX + x;
-            if (xIndex > m_nowTex.width)
+            if (xIndex >= m_nowTex.width)
             {
                 break;
             }
@@ -229,7 +229,7 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                     continue;
                 }
                 int yIndex = centerY + y;
-                if (yIndex > m_nowTex.height)
+                if (yIndex >= m_nowTex.height)
                 {
                     break;
                 }
@@ -255,7 +255,7 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         {
             for (int j = centerY - m_radius; j <= centerY + m_radius; j++)
             {
-                if (i > m_nowTex.width || j > m_nowTex.height)
+                if (i >= m_nowTex.width || j >= m_nowTex.height)
                 {
                     break;
                 }

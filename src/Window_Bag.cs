@@ -225,7 +225,11 @@ public class Window_Bag : WindowBase
         for (int i = 0; i < m_items.Count; i++)
             if (m_items[i].m_Info != null)
                 m_items[i].Clear();
+        for (int i = ItemCount; i < m_items.Count; i++)
+            m_items[i].gameObject.SetActive(false);
         m_ItemCount = 0;
+        m_VerticalTrans.DOKill();
+        m_VerticalTrans.DOAnchorPosY(0, 0.1f);
     }
     #endregion
 

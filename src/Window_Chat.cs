@@ -42,14 +42,15 @@ public class Window_Chat : WindowBase
     {
         if (!gameObject.activeInHierarchy)
             Open();
+        m_FinishedCallBack = FinishedCallBack;
         if (datas.m_NPCChatData.Length == 0)
         {
             WindowManager.Instance.CloseWindow(WindowName.Window_Chat);
             return;
         }
-        m_FinishedCallBack = FinishedCallBack;
         m_CursorTrans.DOPlayForward();
         m_datas = datas;
+        m_nowIndex = 0;
         StartCoroutine(DelayStart());
     }
 
@@ -118,14 +119,15 @@ public class Window_Chat : WindowBase
         m_nowIndex = 0;
         m_CursorTrans.DOPause();
 
-        if(m_FinishedCallBack != null)
-        {
-            m_FinishedCallBack();
-            m_FinishedCallBack = null;
-        }
-
         m_isBegin = false;
         base.Close();
+
+        if(m_FinishedCallBack != null)
+        {
+            Action callBack = m_FinishedCallBack;
+            m_FinishedCallBack = null;
+            callBack();
+        }
     }
 
     #region CallBack

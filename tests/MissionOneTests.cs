@@ -147,7 +147,10 @@ public class MissionOneTests : GameTest
         Play("wait 2");
         Assert.Equal(timer, AdTimer);
 
-        StartMission(1);
+        Play("call Window_Start Btn_MissionClick", "call Window_Chat Btn_ContentClick", "call Window_Chat Btn_ContentClick", "call Window_Chat Btn_ContentClick",
+            "call UIRoot Btn_ShowCloseConfirm", "call UIRoot Btn_CWYes", "wait 1", "call Window_Start Btn_MissionClick");
+        Assert.Contains("Name0 \"Me\"", Screen);
+        SkipTalk();
         Play("call Pop1_Line Open", "call Pop1_Line Btn_CutLine", "wait 2");
         Assert.Contains("LineOpenImage", Screen);
         Play("call UIRoot Btn_OtherClose", "click KnifeImage", "call Pop1_Line Open", "call BagItem#1 Btn_ItemClick", "call Pop1_Line Btn_CutLine", "wait 4");

@@ -167,7 +167,8 @@ public class PartsTests : GameTest
         CoroutineManager.Instance.RemoveCoroutine("count");
         int stopped = second[0];
         bool done = false;
-        CoroutineManager.Instance.DelayAction(1, () => done = true);
+        CoroutineManager.Instance.DelayAction(3, () => done = true);
+        Play("wait 0.1");
         Assert.False(done);
         Play("wait 0.5");
         Assert.Equal(stopped, second[0]);

@@ -56,6 +56,18 @@ public class RoomTests : GameTest
         Assert.DoesNotContain("Icon [Sausage]", Screen);
     }
 
+    [Fact]
+    public void MissionTwoLeftWithSixItemsStartsAgainOnFourUnscrolledSlots()
+    {
+        StartMission(2);
+        GetMissionTwoDishes();
+        Play("call UIRoot Btn_ShowCloseConfirm", "call UIRoot Btn_CWYes", "wait 1", "call Window_Start Btn_MissionClick");
+        SkipTalk();
+        Play("call Panel2_Box1 Open", "call Panel2_Box1 Btn_GetSausage", "wait 1");
+        Assert.Equal(0, Get<RectTransform>("Items").anchoredPosition.y);
+        Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(Screen, @"Bg \[ItemBg\]").Count);
+    }
+
     void DialMissionThreePhone(params int[] degrees)
     {
         foreach (int d in degrees) Play("drag Dial " + d + " 0");
@@ -105,6 +117,7 @@ public class RoomTests : GameTest
         Assert.Contains("GearAnims1 [Gear3]", Screen);
         Play("wait 1");
         Assert.Contains("GearAnims1 [Gear3]", Screen);
+        Assert.Equal(new Vector2(68, 409), Get<RectTransform>("ChainImages1").sizeDelta);
         Repeat("call Panel3_Door Btn_ChainClick", 0, 0, 1, 0);
         Play("wait 1");
         Assert.DoesNotContain("DoorOpenImage", Screen);
