@@ -14,8 +14,8 @@ public class Mission5 : MissionBase {
 		ItemInfo Fire = new ItemInfo (
 			"Fire",m_FireSprite,ItemType.Normal);
 		m_Bag.GetItem (Fire);
-		Extension.HideImage (m_FireImage, false);
-		Extension.HideImage (m_FireLightImage);
+		m_FireImage.HideImage (false);
+		m_FireLightImage.HideImage ();
 	}
 	public void Btn_OpenDoor(){
 		GameManager.Instance.GoNext ();

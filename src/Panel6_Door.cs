@@ -33,7 +33,7 @@ public class Panel6_Door : PanelBase {
 			m_RudderSuccess = true;
 			m_LockTrans [0].DOAnchorPosX (217, 0.5f);
 			m_LockTrans [3].DOAnchorPosX (217, 0.5f);
-			Extension.HideImage (m_ClockImage);
+			m_ClockImage.HideImage ();
 			if(m_TextSuccess){
 				m_Mission.m_OpenDoor = true;
 				m_Mission.m_DoorOpenImage.ShowImage ();

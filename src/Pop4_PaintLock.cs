@@ -6,8 +6,8 @@ public class Pop4_PaintLock : SPMBase {
 	protected override void Success () {
 		m_IsOver=true;
 		m_PanelPaint.m_LockTrigger.raycastTarget=false;
-		Extension.ShowImage (m_PanelPaint.m_BrokenImage);
-		Extension.ShowImage(m_PanelPaint.m_BulletImage,true);
+		m_PanelPaint.m_BrokenImage.ShowImage ();
+		m_PanelPaint.m_BulletImage.ShowImage(true);
 	}
 	public override void Btn_ItemClick (int index)
 	{
