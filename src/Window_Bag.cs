@@ -16,20 +16,10 @@ public class Window_Bag : WindowBase
     public GameObject m_BigGo;
     public GameObject m_BagItemPrefab;
     List<BagItem> m_items = new List<BagItem>();
-    BagItem _SelectedItem;
-    public BagItem m_SelectedItem 
-    {
-        get { return _SelectedItem; }
-        private set { _SelectedItem = value; }
-    }
+    public BagItem m_SelectedItem { get; private set; }
 
     const int ItemCount = 4;
-    int _ItemCount = 0;
-    int m_ItemCount
-    {
-        get { return _ItemCount; }
-        set { _ItemCount = value; }
-    }
+    int m_ItemCount = 0;
 
     VerticalLayoutGroup m_VerticalLayout;
     int m_ItemSpacing;
