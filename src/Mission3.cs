@@ -9,18 +9,18 @@ public class Mission3 : MissionBase {
     public RectTransform m_BasketTrans;
 
 
-    private Tweener m_BasketTwenner;
+    private Tweener m_BasketTweener;
 
 
     private void Start()
     {
-        m_BasketTwenner = m_BasketTrans.DOPunchRotation(new Vector3(0, 0, 5), 3, 1).SetAutoKill(false).Pause();
+        m_BasketTweener = m_BasketTrans.DOPunchRotation(new Vector3(0, 0, 5), 3, 1).SetAutoKill(false).Pause();
     }
 
     public void Btn_BasketClick()
     {
-        if(!m_BasketTwenner.IsPlaying())
-            m_BasketTwenner.Restart(true);
+        if(!m_BasketTweener.IsPlaying())
+            m_BasketTweener.Restart(true);
     }
 
     private void OnDestroy()

@@ -9,7 +9,7 @@ public class PMBase : BagPopBase
     public string m_CorrectKeys;
     public bool m_IsAutoSuccess = false;
 
-    protected string m_myKye = string.Empty;
+    protected string m_myKey = string.Empty;
 
     protected virtual void Success()
     {
@@ -24,9 +24,9 @@ public class PMBase : BagPopBase
     #region NGUI-Event
     public virtual void Btn_SetNum(string index)
     {
-        m_myKye += index;
-        m_ContentText.text = m_myKye;
-        if (m_myKye.ToLower().Equals(m_CorrectKeys.ToLower()))
+        m_myKey += index;
+        m_ContentText.text = m_myKey;
+        if (m_myKey.ToLower().Equals(m_CorrectKeys.ToLower()))
         {
             for (int i = 0; i < m_ClickTriggers.Length; i++) m_ClickTriggers[i].raycastTarget = false;
 
@@ -36,21 +36,21 @@ public class PMBase : BagPopBase
 
     public void Btn_Back()
     {
-        if (m_myKye.Length >= 1)
+        if (m_myKey.Length >= 1)
         {
-            m_myKye = m_myKye.Remove(m_myKye.Length - 1);
-            m_ContentText.text = m_myKye;
+            m_myKey = m_myKey.Remove(m_myKey.Length - 1);
+            m_ContentText.text = m_myKey;
         }
     }
 
     public void Btn_Clear()
     {
-        m_ContentText.text = m_myKye = string.Empty;
+        m_ContentText.text = m_myKey = string.Empty;
     }
 
     public void Btn_Right()
     {
-        if (m_myKye.ToLower().Equals(m_CorrectKeys.ToLower())) m_ContentText.PasswordRight().OnComplete(Success);
+        if (m_myKey.ToLower().Equals(m_CorrectKeys.ToLower())) m_ContentText.PasswordRight().OnComplete(Success);
     }
     #endregion
 }

@@ -38,43 +38,43 @@ public class Panel9_ShipHead : PanelBase
 
     public void Btn_SignMove(int index)
     {
-        int index1 = 0, index2 = 0;
+        int fromSlot = 0, toSlot = 0;
         for (int i = 0; i < m_myKey.Length; i++)
         {
-            if (m_myKey[i] == index) index1 = i;
-            if (m_myKey[i] == 0) index2 = i;
+            if (m_myKey[i] == index) fromSlot = i;
+            if (m_myKey[i] == 0) toSlot = i;
         }
-        switch (index1)
+        switch (fromSlot)
         {
             case 0:
-                if (index2 == 5) return;
+                if (toSlot == 5) return;
                 break;
             case 1:
-                if (index2 != 0 && index2 != 2 && index2 != 6) return;
+                if (toSlot != 0 && toSlot != 2 && toSlot != 6) return;
                 break;
             case 5:
-                if (index2 != 4 && index2 != 8) return;
+                if (toSlot != 4 && toSlot != 8) return;
                 break;
             case 6:
-                if (index2 != 0 && index2 != 1 && index2 != 7) return;
+                if (toSlot != 0 && toSlot != 1 && toSlot != 7) return;
                 break;
             case 8:
-                if (index2 != 0 && index2 != 7 && index2 != 5) return;
+                if (toSlot != 0 && toSlot != 7 && toSlot != 5) return;
                 break;
             default:
-                if (index2 != 0 && index2 != index1 - 1 && index2 != index1 + 1) return;
+                if (toSlot != 0 && toSlot != fromSlot - 1 && toSlot != fromSlot + 1) return;
                 break;
         }
-        m_myKey[index2] = index;
-        m_myKey[index1] = 0;
+        m_myKey[toSlot] = index;
+        m_myKey[fromSlot] = 0;
         m_GemTrans[index].DOComplete();
-        m_GemTrans[index].DOAnchorPos(m_SignTrans[index2].anchoredPosition, 0.1f);
-        if (m_myKey[index2] == m_keyint[index2])
+        m_GemTrans[index].DOAnchorPos(m_SignTrans[toSlot].anchoredPosition, 0.1f);
+        if (m_myKey[toSlot] == m_keyint[toSlot])
         {
             m_SignImages[index].color = Color.white;
-            string temInt = string.Empty;
-            for (int i = 0; i < m_myKey.Length; i++) temInt += m_myKey[i];
-            if (temInt.Equals(m_key))
+            string tempKey = string.Empty;
+            for (int i = 0; i < m_myKey.Length; i++) tempKey += m_myKey[i];
+            if (tempKey.Equals(m_key))
             {
                 for (int i = 0; i < m_SignImages.Length; i++)
                 {

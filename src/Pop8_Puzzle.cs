@@ -45,9 +45,9 @@ public class Pop8_Puzzle : PopBase
         m_PlateTrans[index].DORotate(new Vector3(0, 0, -30f), 0.1f, RotateMode.LocalAxisAdd);
         m_mykey[index]++;
         m_mykey[index] %= 12;
-        string temInt = string.Empty;
-        for (int i = 0; i < m_mykey.Length; i++) temInt += m_mykey[i];
-        if (temInt.Equals(m_key))
+        string tempKey = string.Empty;
+        for (int i = 0; i < m_mykey.Length; i++) tempKey += m_mykey[i];
+        if (tempKey.Equals(m_key))
         {
             for (int i = 0; i < m_PlateImages.Length; i++) m_PlateImages[i].raycastTarget = false;
         }

@@ -37,25 +37,25 @@ public class RockerBase : MonoBehaviour, IDragHandler, IEndDragHandler
         float dragx = Mathf.Abs(eventData.delta.x);
         float dragy = Mathf.Abs(eventData.delta.y);
 
-        Vector2 co= m_trans.anchoredPosition;
+        Vector2 pos = m_trans.anchoredPosition;
 
         if (dragx > dragy)
         {
             if (y - x> m_MinMoveDis)return;
 
-            co.x += eventData.delta.x;
-            co.y = m_RegionPos.y;
-            co.x = Mathf.Clamp(co.x, m_MinPos.x, m_MaxPos.x);
+            pos.x += eventData.delta.x;
+            pos.y = m_RegionPos.y;
+            pos.x = Mathf.Clamp(pos.x, m_MinPos.x, m_MaxPos.x);
         }
         else
         {
             if (x - y > m_MinMoveDis)return;
 
-            co.y += eventData.delta.y;
-            co.x = m_RegionPos.x;
-            co.y = Mathf.Clamp(co.y, m_MinPos.y, m_MaxPos.y);
+            pos.y += eventData.delta.y;
+            pos.x = m_RegionPos.x;
+            pos.y = Mathf.Clamp(pos.y, m_MinPos.y, m_MaxPos.y);
         }
-        m_trans.anchoredPosition = co;
+        m_trans.anchoredPosition = pos;
     }
 
     public void OnEndDrag(PointerEventData eventData)

@@ -31,16 +31,16 @@ public class RouletteBase : MonoBehaviour, IDragHandler, IEndDragHandler
 
     void IEndDragHandler.OnEndDrag(PointerEventData eventData)
     {
-        Vector3 r = m_trans.rotation.eulerAngles;
-        float y = r.z / m_angle / 2;
-        int z = (int) y;
-        if (y - z >= 0.5f) z++;
-        if (z>0 && z<m_Nums.Length)
+        Vector3 angles = m_trans.rotation.eulerAngles;
+        float step = angles.z / m_angle / 2;
+        int index = (int) step;
+        if (step - index >= 0.5f) index++;
+        if (index>0 && index<m_Nums.Length)
         {
-            m_Texts[m_nowIndex].text = m_Nums[z];
-            string b = string.Empty;
-            for (int i = 0; i < m_Texts.Length; i++) b += m_Texts[i].text;
-            if (b.Equals(m_CorrectKey))
+            m_Texts[m_nowIndex].text = m_Nums[index];
+            string tempKey = string.Empty;
+            for (int i = 0; i < m_Texts.Length; i++) tempKey += m_Texts[i].text;
+            if (tempKey.Equals(m_CorrectKey))
             {
                 m_ResetTrigger.raycastTarget = m_trigger.raycastTarget = false;
                 Success();

@@ -46,9 +46,9 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     protected bool m_isEnter;
     protected int m_radius;
     protected int m_halfRadius;
-    protected int m_sqrtRadius;
+    protected int m_sqrRadius;
     protected Vector2 m_Ratio;
-    protected Vector2 m_texSizeHlaf;
+    protected Vector2 m_texSizeHalf;
 
     protected Vector2 m_startPos = Vector2.zero;
     protected Vector2 m_endPos = Vector2.zero;
@@ -107,12 +107,12 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
     public void Start()
     {
-        // With the default of 40 the radius is 20 pixels, and m_sqrtRadius is 400, the squared
+        // With the default of 40 the radius is 20 pixels, and m_sqrRadius is 400, the squared
         // radius used by the circle test.
         m_radius = m_BrushScale / 2;
 
         m_halfRadius = m_radius / 2;
-        m_sqrtRadius = m_radius * m_radius;
+        m_sqrRadius = m_radius * m_radius;
 
         m_trans = transform as RectTransform;
         m_canvas = GameObject.Find("UIRoot").GetComponent<Canvas>();
@@ -150,7 +150,7 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         m_rawImage = GetComponent<RawImage>();
         //2.从image里面拿到区域图片
         m_regionTex = m_rawImage.texture as Texture2D;
-        m_texSizeHlaf = new Vector2(m_regionTex.width / 2, m_regionTex.height / 2);
+        m_texSizeHalf = new Vector2(m_regionTex.width / 2, m_regionTex.height / 2);
         //3.读入当前纹理  跟区域纹理同样大小
         m_nowTex = new Texture2D(m_regionTex.width, m_regionTex.height, m_regionTex.format, true);
         //4.统计透明度
@@ -205,8 +205,8 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         // Local coordinates are scaled to pixels and shifted by half the texture size, so local 0
         // maps to the texture centre. With a ratio of 2 and a 512-wide texture, local x -64
         // becomes pixel 128.
-        int centerX = (int)(position.x * m_Ratio.x + m_texSizeHlaf.x);
-        int centerY = (int)(position.y * m_Ratio.y + m_texSizeHlaf.y);
+        int centerX = (int)(position.x * m_Ratio.x + m_texSizeHalf.x);
+        int centerY = (int)(position.y * m_Ratio.y + m_texSizeHalf.y);
 
         // Walks the bounding square and keeps only offsets within the radius; an index at or past
         // the width or height ends that loop, and negative ones are skipped.
@@ -224,7 +224,7 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             for (int y = -m_radius; y <= m_radius; y++)
             {
                 float dis = x * x + y * y;
-                if (dis > m_sqrtRadius)
+                if (dis > m_sqrRadius)
                 {
                     continue;
                 }
@@ -248,8 +248,8 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     private void DrawDiamond(Vector2 position)
     {
         //得到对应 区域图片的坐标  也就是相对于区域图片的坐标
-        int centerX = (int)(position.x * m_Ratio.x + m_texSizeHlaf.x);
-        int centerY = (int)(position.y * m_Ratio.y + m_texSizeHlaf.y);
+        int centerX = (int)(position.x * m_Ratio.x + m_texSizeHalf.x);
+        int centerY = (int)(position.y * m_Ratio.y + m_texSizeHalf.y);
         //画菱形，和画方形一样
         for (int i = centerX - m_radius; i <= centerX + m_radius; i++)
         {

@@ -215,7 +215,7 @@ public class UIRoot : MonoBehaviour
     /// <summary>
     /// 浮动提示的Sequence
     /// </summary>
-    Sequence m_FloatinSequence;
+    Sequence m_FloatingSequence;
 
     /// <summary>
     /// 切换关卡关闭按钮Sequence
@@ -265,7 +265,7 @@ public class UIRoot : MonoBehaviour
         m_HelpBtnGo = m_HelpBtnImage.gameObject;
 
         //设置浮动提示的Sequence
-        m_FloatinSequence = DOTween.Sequence().Append(m_FloatingText.DOFade(0, 3)).Insert(0, m_FloatingTipBgImage.DOFade(0, 3)).Insert(0, m_FloatingMaskTrans.DOLocalMoveY(100, 3)).SetAutoKill(false).Pause();
+        m_FloatingSequence = DOTween.Sequence().Append(m_FloatingText.DOFade(0, 3)).Insert(0, m_FloatingTipBgImage.DOFade(0, 3)).Insert(0, m_FloatingMaskTrans.DOLocalMoveY(100, 3)).SetAutoKill(false).Pause();
         //设置Loading图片旋转的Tween
         m_LoadingTrans.DORotate(new Vector3(0, 0, -360), 1, RotateMode.FastBeyond360).SetEase(Ease.Linear).SetLoops(-1).SetAutoKill(false).Pause();
         //设置点击产生的特效Tween
@@ -314,7 +314,7 @@ public class UIRoot : MonoBehaviour
     {
         m_FloatingText.SetText(TextId);
         m_FloatingMaskTrans.sizeDelta = new Vector2(m_FloatingText.preferredWidth+50, m_FloatingText.preferredHeight+50);
-        if (restart) m_FloatinSequence.Restart(true);
+        if (restart) m_FloatingSequence.Restart(true);
     }
 
     /// <summary>
@@ -326,7 +326,7 @@ public class UIRoot : MonoBehaviour
     {
         m_FloatingText.text = Text;
         m_FloatingMaskTrans.sizeDelta = new Vector2(m_FloatingText.preferredWidth+50, m_FloatingText.preferredHeight+50);
-        if (restart) m_FloatinSequence.Restart(true);
+        if (restart) m_FloatingSequence.Restart(true);
     }
 
     #region 管理关卡Mission
