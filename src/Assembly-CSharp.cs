@@ -40,7 +40,7 @@ public class MissionInfo
 		this.m_MissionSprite = sprite;
 	}
 }
-public class DragBase : MonoBehaviour, IDragHandler, IBeginDragHandler, IEventSystemHandler
+public class DragBase : MonoBehaviour, IDragHandler, IBeginDragHandler
 {
 	public Vector2 m_Max;
 

@@ -24,7 +24,6 @@ public class ItemInfo
 
     public static implicit operator ItemInfo(CSInfo csinfo)
     {
-        ItemInfo item = new ItemInfo(csinfo.m_NewName, csinfo.m_Sprite, csinfo.m_NewItemType,csinfo.m_BigSprite);
-        return item;
+        return new ItemInfo(csinfo.m_NewName, csinfo.m_Sprite, csinfo.m_NewItemType,csinfo.m_BigSprite);
     }
 }

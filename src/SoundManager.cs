@@ -29,7 +29,7 @@ public class SoundManager : MonoBehaviour
         m_ASBGM = gameObject.AddComponent<AudioSource>();
         m_ASEffect = gameObject.AddComponent<AudioSource>();
 
-        m_ACs = Resources.LoadAll<AudioClip>("Sounds/");
+        m_ACs = Resources.LoadAll<AudioClip>(AppConst.SoundPath);
 
         m_ASBGM.loop = true;
         m_ASBGM.playOnAwake = m_ASEffect.playOnAwake = false;

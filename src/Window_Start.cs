@@ -42,8 +42,7 @@ public class Window_Start : WindowBase {
         m_MissionCloseLightImage.DOFade(0.5f, 3).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.InOutBounce).SetAutoKill(false).Pause();
         m_MissionIndexBgTrans.DORotate(new Vector3(0, 0, -360), 2, RotateMode.FastBeyond360).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart).SetAutoKill(false).Pause();
 
-        Type type = typeof(MissionName);
-        m_names = Enum.GetNames(type);
+        m_names = Enum.GetNames(typeof(MissionName));
 
         // Starting at 1, the last unlocked mission wins: if keys 1 and 3 hold 1, both indexes
         // become 3; if none do, m_index stays 0.
